@@ -8,6 +8,7 @@ using InovarServices.EnsinoBasico;
 using InovarServices.GLOBAL_;
 using InovarServices.GLOBAL_.Mensagens;
 using PedidosJustificacaoFaltas.DTOs;
+using ServiceStack;
 using ServiceStack.OrmLite;
 using ServiceStack.Text;
 using SubSonic;
@@ -18,7 +19,7 @@ using System.Linq;
 using galnevex.Services.AtividadesExtra.Services;
 
 
-namespace PedidosJustificacaoFaltas
+namespace PedidosJustificacaoFaltas.DAL
 {
     public class Service
     {
@@ -100,6 +101,16 @@ namespace PedidosJustificacaoFaltas
                 f.NomeAluno = new InovarServices.GLOBAL_.AlunoService().DaNomeEDataNascimentoAluno(f.IdAluno).Item1;
                 return f;
 
+            }
+        }
+
+        public static List<PedidoJustificaoFaltas> GetPedidos(int idTurma, int aplicacao, int estado)
+        {
+            using (IDbConnection db = IdentDataConnection.DBFactory.OpenDbConnection())
+            {
+                // Each request is filled as GetById fills one: its absences named, and the student's name.
+                return db.Select<PedidoJustificaoFaltas>(x => x.IdTurma == idTurma && x.Aplicacao == aplicacao && x.Estado == estado)
+                    .Select(x => GetById(x.Id)).ToList();
             }
         }
 

@@ -143,7 +143,7 @@ namespace PedidosJustificacaoFaltas
 
             // Only active requests are editable. For processed ones the grid is read-only and save
             // is hidden.
-            bool pedidoAtivo = p.Estado == (int)EstadoPedido.Ativo;
+            bool pedidoAtivo = p.Estado == (int)EstadoPedido.Pendente;
 
             btGravar.Visible = pedidoAtivo;
             txtRazao.Enabled = pedidoAtivo;
@@ -155,7 +155,7 @@ namespace PedidosJustificacaoFaltas
             foreach (PedidoJustificaoFaltas_Falta item in p.Faltas)
             {
                 DGFalta.Rows.Add(item.Dia.To_ddmmyyyy_ZeroPadded() + " " + item.HoraInicio,
-                                 Service.GetNomeDisciplinaApoioAtividade(item),
+                                 DAL.Service.GetNomeDisciplinaApoioAtividade(item),
                                  item.IdMotivoPosProcessamento);
 
                 // The row keeps its source absence so btGravar can write the chosen motive back
@@ -223,7 +223,7 @@ namespace PedidosJustificacaoFaltas
         private void ckbMostrarProcessados_CheckedChanged(object sender, EventArgs e)
         {
             Clean();
-            vm.ReloadPedidos(this.ckbMostrarProcessados.Checked ? EstadoPedido.Processado : EstadoPedido.Ativo);
+            vm.ReloadPedidos(this.ckbMostrarProcessados.Checked ? EstadoPedido.Processado : EstadoPedido.Pendente);
             PreenchePedidos();
         }
 

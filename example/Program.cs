@@ -27,15 +27,22 @@ namespace Example
             int idTurma = int.Parse(args[1]);
             AppItem app = (AppItem)Enum.Parse(typeof(AppItem), args[2]);
 
+            Show(idTurma, app, args.Length > 3 ? int.Parse(args[3]) : (int?)null);
+            return 0;
+        }
+
+        /// <summary>Puts the screen on a form, populates it for the class, or on the one request when one is given, and shows it.</summary>
+        public static TratarPedidosJustificacao Show(int idTurma, AppItem app, int? idPedido)
+        {
             TratarPedidosJustificacao screen = new TratarPedidosJustificacao();
             Form form = new Form();
             form.Controls.Add(screen);
-            if (args.Length > 3)
-                screen.Populate(idTurma, app, int.Parse(args[3]), Environment.UserName, "127.0.0.1");
+            if (idPedido.HasValue)
+                screen.Populate(idTurma, app, idPedido.Value, Environment.UserName, "127.0.0.1");
             else
                 screen.Populate(idTurma, app, Environment.UserName, "127.0.0.1");
             form.Show();
-            return 0;
+            return screen;
         }
 
         /// <summary>Points the program and its records at the database file, first creating it from Schema.sql and the example's data when it does not exist.</summary>

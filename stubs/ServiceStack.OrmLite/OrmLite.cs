@@ -112,8 +112,8 @@ namespace ServiceStack.OrmLite
         private static object FromDb(object value, Type type)
         {
             if (value == null || value is DBNull) return type.IsValueType ? Activator.CreateInstance(type) : null;
-            if (type == typeof(byte[]) || type.IsInstanceOfType(value) && !(value is string)) return value;
-            if (type == typeof(string) || type.IsPrimitive || type == typeof(DateTime)) return Convert.ChangeType(value, type, CultureInfo.InvariantCulture);
+            if (type.IsInstanceOfType(value)) return value;
+            if (type.IsPrimitive || type == typeof(DateTime)) return Convert.ChangeType(value, type, CultureInfo.InvariantCulture);
             return JsonSerializer.DeserializeFromString((string)value, type);
         }
     }

@@ -21,7 +21,7 @@ namespace Tests
         private const int Doenca = 1, Aceitar = 88888, NaoAceitar = 99999;
         private TratarPedidosJustificacao screen;
 
-        private TratarPedidosJustificacao Open(int? idPedido = null) => screen = Program.Show(1, AppItem.EnsinoSecundario, idPedido);
+        private void Open(int? idPedido = null) => screen = Program.Show(1, AppItem.EnsinoSecundario, idPedido);
 
         private T Get<T>(string name) =>
             (T)typeof(TratarPedidosJustificacao).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(screen);

@@ -78,7 +78,7 @@ namespace PedidosJustificacaoFaltas
             this.cmbMotivo.DataSource = dt.Copy();
             this.cmbMotivo.DisplayMember = "Value";
             this.cmbMotivo.ValueMember = "Key";
-            SurroundingClass.TrySetAutoDropDownWidth(cmbMotivo);
+            ComboBoxExtensions.TrySetAutoDropDownWidth(cmbMotivo);
 
             //Resolver o que o spread não faz
             this.dgtMotivo.DataSource = dt.Copy();

@@ -4,7 +4,7 @@ using System.Data;
 
 namespace PedidosJustificacaoFaltas {
 
-    public static class SurroundingClass {
+    public static class ComboBoxExtensions {
 
         /// <summary>
         /// Widens the drop-down to fit the longest display text, about 6 px per character, capped

@@ -232,7 +232,7 @@ namespace PedidosJustificacaoFaltas
             bool mostrarRazao = false;
 
             foreach (DataGridViewRow dataGridViewRow in DGFalta.Rows)
-                if ((int)dataGridViewRow.Cells[dgtMotivo.Index].Value == 99999)
+                if ((int)dataGridViewRow.Cells[dgtMotivo.Index].Value == TratarPedidosJustificacaoVM.NAOACEITAR_KEY)
                     mostrarRazao = true;
 
             pnlRazao.Visible = mostrarRazao;

@@ -49,9 +49,9 @@ namespace PedidosJustificacaoFaltas
             this.dirtyWarning.SetWarningsToEnableTo(false);
             this.dirtyWarning.SetOriginalWarningControlTemplate();
             this.vm = new TratarPedidosJustificacaoVM(idTurma, app, user, ip);
-            // An unprocessed request is loaded explicitly, so it is in the pedidos source that
-            // PreenchePedidos binds below.
-            if (!vm.VerificaSePedidoProcessado(idPedido))
+            // A request that is not among the loaded ones is loaded explicitly, so it is in the
+            // pedidos source that PreenchePedidos binds below.
+            if (!vm.VerificaSePedidoCarregado(idPedido))
             {
                 this.vm.LoadPedidoEspecifico(idPedido);
             }

@@ -211,10 +211,9 @@ namespace PedidosJustificacaoFaltas {
         }
 
         /// <summary>
-        /// Despite the name, this only checks whether the id is among the currently loaded
-        /// requests.
+        /// Checks whether the id is among the currently loaded requests.
         /// </summary>
-        public bool VerificaSePedidoProcessado(int idPedido) {
+        public bool VerificaSePedidoCarregado(int idPedido) {
             return pedidos.Select(x => x.Id).Contains(idPedido);
         }
 
